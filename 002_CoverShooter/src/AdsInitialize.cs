@@ -1,0 +1,70 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+public class AdsInitialize : MonoBehaviour
+{
+    public GameObject panelReward;
+    public RewardManager rewardManager;
+    public GameManager gameManager;
+
+    /// <summary>
+    /// Initialization runs in Awake so it precedes any Start that might request an ad.
+    /// </summary>
+    void Awake()
+    { 
+        Advertisements.Instance.Initialize();
+    }
+    void Start()
+    {
+      
+    }
+    public void ShowInterstitial()
+    {
+        if (PlayerPrefs.HasKey("Ads"))
+        { 
+        }
+    }
+
+    void InterstitialClosed(string advertiser)
+    {
+        Debug.Log("Interstitial closed from: " + advertiser + " -> Resume Game ");
+    }
+
+    /// <summary>
+    /// Grants a fixed 50 coins and shows the reward panel with the large-coin sprite.
+    /// </summary>
+    public void rewardicompleted()
+    {
+        rewardManager.SetPurshase("Icon_Coins_Large", "50");
+
+        panelReward.SetActive(true);
+        // GetCoins persists the new total to PlayerPrefs and refreshes the labels.
+        gameManager.GetCoins(50);
+    }
+    public void ShowRewarded()
+    {
+        // The log below runs as soon as the request is made, before the video has finished or
+        // reported a result.
+        Advertisements.Instance.ShowRewardedVideo(CompleteMethod);
+
+        Debug.Log("Rewarded\tad\thas\tcompleted.\tThe\tuser\tshould\tbe\trewarded\tnow.");
+
+    }
+
+  
+
+    /// <summary>
+    /// Both branches only log; this callback grants nothing.
+    /// </summary>
+    void CompleteMethod(bool completed, string advertiser)
+    {
+        if (completed)
+        {
+            Debug.Log("Closed rewarded from: " + advertiser + " -> Completed " + completed.ToString());
+        }
+        else
+        {
+            Debug.Log("Closed rewarded from: " + advertiser + " -> Completed " + completed.ToString());
+        }
+    }
+}
