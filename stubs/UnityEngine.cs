@@ -258,21 +258,16 @@ namespace UnityEngine
 
     public class Material : Object { }
 
+    // One material slot, which is all the game uses.
     public class SkinnedMeshRenderer : Component
     {
-        Material[] shared = { null };
-
-        public Material material
-        {
-            get => shared[0];
-            set => shared[0] = value;
-        }
+        public Material material;
 
         // A copy each way, as the engine hands them.
         public Material[] materials
         {
-            get => (Material[])shared.Clone();
-            set => shared = (Material[])value.Clone();
+            get => new[] { material };
+            set => material = value[0];
         }
     }
 
