@@ -22,6 +22,7 @@ public class AdsInitialize : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("Ads"))
         { 
+            Advertisements.Instance.ShowInterstitial(InterstitialClosed);
         }
     }
 

@@ -6,5 +6,10 @@ public class RateUs : MonoBehaviour
     public string URLIos;
     public void OpenUrl()
     {
+#if UNITY_IOS
+        Application.OpenURL(URLIos);
+#else
+        Application.OpenURL(URLAndoid);
+#endif
     }
 }

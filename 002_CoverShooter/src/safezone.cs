@@ -56,15 +56,13 @@ public class safezone : MonoBehaviour
             realtimeposition = transformtone[ii];
             ii++;
             times = 30;
-            // This indexes after ii has been incremented, so it throws on the last stage when ii
-            // equals the array length.
-            transformtone[ii].gameObject.SetActive(false);
+            transformtone[ii - 1].gameObject.SetActive(false);
             
             
         }
 
          // Shows the upcoming ring and sounds the siren once 20 seconds or less remain.
-         if (startcounting && times <= 20 && !startaudio)
+         if (startcounting && times <= 20 && !startaudio && ii < transformtone.Length)
          {
             transformtone[ii].gameObject.SetActive(true);
             text.color = Color.red;
