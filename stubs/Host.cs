@@ -62,9 +62,8 @@ namespace UnityEngine
             foreach (var routine in routines.Where(r => r.since != frame).ToArray())
                 if ((routine.wait -= Time.deltaTime) <= 0 && !Step(routine))
                     routines.Remove(routine);
-            objects.RemoveAll(doomed.Contains);
+            Remove(doomed.Contains);
             doomed.Clear();
-            routines.RemoveAll(r => !objects.Contains(r.owner.gameObject));
             held.Clear();
             foreach (var operation in loading.ToArray())
             {
@@ -81,14 +80,20 @@ namespace UnityEngine
         static void Switch(string name)
         {
             next = null;
-            objects.RemoveAll(g => !g.kept);
-            routines.RemoveAll(r => !objects.Contains(r.owner.gameObject));
+            Remove(g => !g.kept);
             scene = name;
             Debug.Log("[scene " + name + "]");
             building = true;
             scenes[name]();
             building = false;
             foreach (var gameObject in objects.ToArray()) gameObject.Wake();
+        }
+
+        // A removed object's coroutines end with it.
+        static void Remove(Predicate<GameObject> gone)
+        {
+            objects.RemoveAll(gone);
+            routines.RemoveAll(r => !objects.Contains(r.owner.gameObject));
         }
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
