@@ -46,16 +46,19 @@ public class GameTests
         AndroidJavaObject.realNameAnswer = AndroidJavaObject.adultAnswer = "";
         Load("Launch");
         Assert.Equal("Menu", Host.scene);
+        Assert.Equal(new[] { "IsRealName", "IsAdult" }, AndroidJavaObject.calls);
     }
 
     [Fact]
-    public void Gate_UnverifiedSeesNotRealNamePanel()
+    public void Gate_UnverifiedSeesNotRealNamePanelEvenWhenAdult()
     {
+        AndroidJavaObject.adultAnswer = "";
         Host.Load("Launch");
         var panel = Host.Find("notRealNamePanel");
         Host.Frame(1 / 30f);
         Assert.True(panel.activeSelf);
-        Assert.Equal(new[] { "IsRealName", "IsAdult" }, AndroidJavaObject.calls);
+        Assert.Equal("Launch", Host.scene);
+        Assert.Equal(new[] { "IsRealName" }, AndroidJavaObject.calls);
     }
 
     [Fact]

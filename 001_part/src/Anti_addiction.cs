@@ -19,7 +19,6 @@ public class Anti_addiction : MonoBehaviour
         AndroidTool.single.noAdult = NotAdult;
 
         AndroidTool.single.IsRealName();    // 判断是否实名认证
-        AndroidTool.single.AdultPlayer();   // 判断是否为成年人
 
     }
 
