@@ -436,7 +436,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Ads_InterstitialOnlyWithTheAdsKeyAndRewardedLogs()
+    public void Ads_InterstitialOnlyWithTheAdsKeyAndRewardedGives50Coins()
     {
         Load("Menu");
         Scenes.Click("AdsInitialize", "ShowInterstitial");
@@ -446,6 +446,7 @@ public class GameTests
         Assert.Contains("Interstitial closed from: ", log.ToString());
 
         Scenes.Click("AdsInitialize", "ShowRewarded");
+        Assert.Equal("150", TextOf("CoinsText"));
         Assert.Contains("-> Completed True", log.ToString());
         Assert.Contains("Rewarded\tad\thas\tcompleted.", log.ToString());
     }

@@ -55,13 +55,14 @@ public class AdsInitialize : MonoBehaviour
   
 
     /// <summary>
-    /// Both branches only log; this callback grants nothing.
+    /// A completed video grants the 50-coin reward; both branches log.
     /// </summary>
     void CompleteMethod(bool completed, string advertiser)
     {
         if (completed)
         {
             Debug.Log("Closed rewarded from: " + advertiser + " -> Completed " + completed.ToString());
+            rewardicompleted();
         }
         else
         {

@@ -24,6 +24,7 @@ public class GamePlayManager : MonoBehaviour
     public scaneManager _scaneManager;
     public List<GameObject> Locks;
     int i;
+    bool paid;
     // Start is called before the first frame update
     void Start()
     {
@@ -115,11 +116,14 @@ public class GamePlayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds this match's earnings to the saved totals. Example: 3 kills shows 30 coins and 300
-    /// score, then adds them to the stored values.
+    /// Adds this match's earnings to the saved totals, once a match. Example: 3 kills shows 30 coins
+    /// and 300 score, then adds them to the stored values.
     /// </summary>
     public void GetCoins()
     {
+        if (paid)
+            return;
+        paid = true;
         int score1= PlayerPrefs.GetInt("score");
         int coins1= PlayerPrefs.GetInt("coins");
        
