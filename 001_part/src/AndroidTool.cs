@@ -73,7 +73,7 @@ public class AndroidTool : MonoBehaviour
     private static string isRealNameStr = "IsRealName";
     private static string isAdult = "IsAdult";
     private static string gameVideo1 = "GameVideo1";
-    private static string gameVideo2 = "ChaPing";
+    private static string chaPing = "ChaPing";
     private AndroidJavaClass jc;
     private AndroidJavaObject jo;
     private Dictionary<int, Delegate> actions;
@@ -123,8 +123,8 @@ public class AndroidTool : MonoBehaviour
     /// </summary>
     public void Ad2Func()
     {
-        Debug.Log(string.Format("插屏广告"));
-        jo.Call(gameVideo2);
+        Debug.Log("插屏广告");
+        jo.Call(chaPing);
 
     }
     /// <summary>
@@ -194,7 +194,7 @@ public class AndroidTool : MonoBehaviour
     {
         // If callBack was the only handler, Delegate.Remove yields null. A later reward for this
         // type then throws.
-        actions[(int)type] = (AdCallBack)Delegate.Remove((AdCallBack)actions[(int)type], callBack);
+        actions[(int)type] = Delegate.Remove(actions[(int)type], callBack);
     }
     #endregion
 }
