@@ -23,7 +23,7 @@ public class GamePlayManager : MonoBehaviour
     public Text coinstext, scoretext;
     public scaneManager _scaneManager;
     public List<GameObject> Locks;
-    int i;
+    int gunId;
     bool paid;
     // Start is called before the first frame update
     void Start()
@@ -124,8 +124,8 @@ public class GamePlayManager : MonoBehaviour
         if (paid)
             return;
         paid = true;
-        int score1= PlayerPrefs.GetInt("score");
-        int coins1= PlayerPrefs.GetInt("coins");
+        int savedScore= PlayerPrefs.GetInt("score");
+        int savedCoins= PlayerPrefs.GetInt("coins");
        
 
         coins = Killed*10;
@@ -135,8 +135,8 @@ public class GamePlayManager : MonoBehaviour
        
         coinstext.text = coins.ToString();
         scoretext.text = score.ToString();
-        coins += coins1;
-        score += score1;
+        coins += savedCoins;
+        score += savedScore;
         PlayerPrefs.SetInt("coins", coins);
         PlayerPrefs.SetInt("score", score);
 
@@ -148,14 +148,14 @@ public class GamePlayManager : MonoBehaviour
     /// </summary>
     public void LockGun(int id)
     {
-       i = id;
+       gunId = id;
         AndroidTool.single.CallAdEvent(AndroidToolEnum.unityAdsMod,LockGunBack);  //激励视频
     }
 
     private void LockGunBack()
     {
-        Locks[i-1].SetActive(false);
-        PlayerPrefs.SetInt((i-1).ToString(), 1);
+        Locks[gunId-1].SetActive(false);
+        PlayerPrefs.SetInt((gunId-1).ToString(), 1);
         _scaneManager.LockGun.SetActive(false);
     }
 
