@@ -34,13 +34,12 @@ public class RManager : MonoBehaviour
     void Update()
     { 
         // Ticks are 100 ns, so dividing by 10000 and then 1000 gives elapsed whole seconds.
-        float i = (ulong)(System.DateTime.Now.Ticks - (long)lasttime) / 10000 / 1000;
-        float h = i / 60 / 60;
+        float elapsed = (ulong)(System.DateTime.Now.Ticks - (long)lasttime) / 10000 / 1000;
         // Seconds remaining: spongtime minus elapsed; this goes negative once the time is up.
-        float x = ((int)i - spongtime) * -1;
-        float m = (int)x / 60;
-        float s = (int)x / 60 / 60;
-        timespong.text = (s % 60).ToString("00") + ":" + (m % 60).ToString("00") + ":" + (x % 60).ToString("00");
+        float remaining = ((int)elapsed - spongtime) * -1;
+        float minutes = (int)remaining / 60;
+        float hours = (int)remaining / 60 / 60;
+        timespong.text = (hours % 60).ToString("00") + ":" + (minutes % 60).ToString("00") + ":" + (remaining % 60).ToString("00");
               
     }
     /// <summary>
@@ -51,12 +50,12 @@ public class RManager : MonoBehaviour
         PlayerPrefs.SetInt("chacater", 0);
         timesaved = (ulong)System.DateTime.Now.Ticks;
         PlayerPrefs.SetString("time", timesaved.ToString());
-        AddCOin();
+        AddCoin();
         lasttime = ulong.Parse(PlayerPrefs.GetString("time"));
         characterselected = PlayerPrefs.GetInt("chacater");
     }
   
-    void AddCOin()
+    void AddCoin()
     {
         AndroidTool.single.Ad2Func();
         gameManager.GetCoins(1000);
