@@ -12,9 +12,9 @@ public class safezone : MonoBehaviour
 
     bool startaudio;
     public AudioSource audiosiren;
-    int ii = 0;
+    int nextRing = 0;
     public bool startcounting;
-    Transform realtimeposition ;
+    Transform targetRing ;
     public GameObject TimePanel;
     public Transform[]transformtone;
     public float speed;
@@ -25,7 +25,7 @@ public class safezone : MonoBehaviour
     void Start()
     {
         times = 30; 
-        realtimeposition = gameObject.transform;
+        targetRing = gameObject.transform;
 
     }
     
@@ -35,14 +35,14 @@ public class safezone : MonoBehaviour
     {
 
         // speed is the Lerp fraction per frame, so the shrink rate depends on frame rate.
-        this.transform.localScale =Vector3.Lerp(transform.localScale,realtimeposition.localScale,speed);
+        this.transform.localScale =Vector3.Lerp(transform.localScale,targetRing.localScale,speed);
         if (startcounting && times>0)
         {
             times -=  Time.deltaTime;
-            float i= times / 60;
-            text.text = ((int)i % 60).ToString("00") + ":" + ((int)times % 60).ToString("00");
+            float minutes= times / 60;
+            text.text = ((int)minutes % 60).ToString("00") + ":" + ((int)times % 60).ToString("00");
         }
-        if (times <= 0 && ii < transformtone.Length)
+        if (times <= 0 && nextRing < transformtone.Length)
          { 
             timeJishi++;
             // The ad and pause fire once until Close resets timeJishi.
@@ -53,18 +53,18 @@ public class safezone : MonoBehaviour
                 TimePanel.SetActive(true);
             }
             
-            realtimeposition = transformtone[ii];
-            ii++;
+            targetRing = transformtone[nextRing];
+            nextRing++;
             times = 30;
-            transformtone[ii - 1].gameObject.SetActive(false);
+            transformtone[nextRing - 1].gameObject.SetActive(false);
             
             
         }
 
          // Shows the upcoming ring and sounds the siren once 20 seconds or less remain.
-         if (startcounting && times <= 20 && !startaudio && ii < transformtone.Length)
+         if (startcounting && times <= 20 && !startaudio && nextRing < transformtone.Length)
          {
-            transformtone[ii].gameObject.SetActive(true);
+            transformtone[nextRing].gameObject.SetActive(true);
             text.color = Color.red;
             startaudio = true;
             audiosiren.Play();
@@ -73,14 +73,14 @@ public class safezone : MonoBehaviour
           }
           else if (times > 20 && startaudio)
           {
-            transformtone[ii-1].gameObject.SetActive(false);
+            transformtone[nextRing-1].gameObject.SetActive(false);
             audiosiren.Stop();
             startaudio = false;
             text.color= Color.black;
 
 
         }
-        if (ii == transformtone.Length)
+        if (nextRing == transformtone.Length)
         {
             text.text = "";
         }
