@@ -17,7 +17,7 @@ public class scaneManager : MonoBehaviour
     MapManager mapManager;
     ThirdPersonCamera thirdPersonCamera;
     public GameObject[] Players;
-    bool goundenemies;
+    bool battleStarted;
     public GameObject ground;
     public GameObject  camera;
     SpawnEnemies spawnEnemies;
@@ -72,17 +72,17 @@ public class scaneManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Player.transform.position.y <= showground && !goundenemies)
+        if (Player.transform.position.y <= showground && !battleStarted)
         {
             ground.SetActive(true);
         }
 
-        // goundenemies stops the spawn from starting again after landing.
-        if (Player.transform.position.y <= spownenemies && !goundenemies)
+        // battleStarted stops the spawn from starting again after landing.
+        if (Player.transform.position.y <= spownenemies && !battleStarted)
         {
             
             spawnEnemies.StartBattle();
-            goundenemies = true;
+            battleStarted = true;
         }
 
 
