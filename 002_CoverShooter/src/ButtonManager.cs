@@ -34,10 +34,10 @@ public class ButtonManager : MonoBehaviour
     /// <summary>
     /// Called by ItemsShop.ShowItemSelected for each index, so position matches the item order.
     /// </summary>
-    public void Initialsebutton(int thisptice, string thisname, int thisposition)
+    public void Initialsebutton(int thisprice, string thisname, int thisposition)
     {
         position = thisposition;
-        price.text = thisptice.ToString();
+        price.text = thisprice.ToString();
         name = thisname;
     }
 

@@ -124,9 +124,9 @@ public class GameManager : MonoBehaviour
         PlayerPrefs.SetInt("coins", coins);
         UpdateScoreCoin();
     }
-    public void GetCoins(int price)
+    public void GetCoins(int amount)
     {
-        coins += price;
+        coins += amount;
         PlayerPrefs.SetInt("coins", coins);
         UpdateScoreCoin();
     }

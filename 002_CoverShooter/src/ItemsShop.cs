@@ -151,9 +151,9 @@ public class ItemsShop : MonoBehaviour
     /// <summary>
     /// clothes is indexed by the item index, so its order must match items.
     /// </summary>
-    public void SelectItem(int i,Image xx)
+    public void SelectItem(int i,Image image)
     {
-        selected = xx;
+        selected = image;
         itemSelected = i;
         if (PlayerPrefs.GetInt(items[i].name) == 1)
         {
