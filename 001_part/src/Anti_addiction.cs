@@ -89,12 +89,12 @@ public class Anti_addiction : MonoBehaviour
     public bool isHoliday()
     {
         Debug.Log(DateTime.Now.Day);
-        string weekXZ = DateTime.Today.DayOfWeek.ToString();
+        string weekDay = DateTime.Today.DayOfWeek.ToString();
         int month = DateTime.Now.Month;
         int days = DateTime.Now.Day;
         Debug.Log("month:" + month + "days:" + days);
         // DayOfWeek.ToString gives the English enum names whatever the device language is.
-        if (weekXZ == "Friday" || weekXZ == "Saturday" || weekXZ == "Sunday")
+        if (weekDay == "Friday" || weekDay == "Saturday" || weekDay == "Sunday")
         {
             return true;
         }

@@ -11,8 +11,7 @@ public  class RewardManager : MonoBehaviour
 
         // Looks the sprite up by name under Resources/Sprites; a missing asset leaves image.sprite
         // null.
-        Sprite sprites = Resources.Load<Sprite>("Sprites/"+ purshaseimage);
-        image.sprite = sprites;
+        image.sprite = Resources.Load<Sprite>("Sprites/"+ purshaseimage);
 
         text.text = purshasetext;
         Debug.Log(purshasetext);
