@@ -448,6 +448,6 @@ public class GameTests
         Scenes.Click("AdsInitialize", "ShowRewarded");
         Assert.Equal("150", TextOf("CoinsText"));
         Assert.Contains("-> Completed True", log.ToString());
-        Assert.Contains("Rewarded\tad\thas\tcompleted.", log.ToString());
+        Assert.Contains("Rewarded ad has completed.", log.ToString());
     }
 }

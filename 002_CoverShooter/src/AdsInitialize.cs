@@ -48,7 +48,7 @@ public class AdsInitialize : MonoBehaviour
         // reported a result.
         Advertisements.Instance.ShowRewardedVideo(CompleteMethod);
 
-        Debug.Log("Rewarded\tad\thas\tcompleted.\tThe\tuser\tshould\tbe\trewarded\tnow.");
+        Debug.Log("Rewarded ad has completed. The user should be rewarded now.");
 
     }
 
